@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OpenUrl : MonoBehaviour 
+{
+    public string URL;
+
+    void OnClick()
+    {
+        Application.OpenURL(URL);
+    }
+}
