@@ -131,6 +131,7 @@ public class Menu : MonoBehaviour {
 
     public void CloseGameMenu()
     {
+        state = MenuState.Game;
         Time.timeScale = 1f;
         gameMenu.SetActive(false);
         gameMenuButton.SetActive(true);

@@ -28,6 +28,7 @@ public class MusicScript : MonoBehaviour {
             else
             {
                 Instance = this;
+                DontDestroyOnLoad(this);
             }
         }
         else

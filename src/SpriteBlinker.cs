@@ -29,11 +29,15 @@ public class SpriteBlinker : MonoBehaviour
     {
         if (isStatic)
         {
-            // blinkTimer only grows inside Blink, so a static blinker only starts when startDelay
-            // is 0, or after StartBlink has been called.
-            if (blinkTimer >= startDelay && !isStarted)
+            // blinkTimer also counts the start delay, so a static blinker starts after startDelay;
+            // one without loop stays stopped once it has ended.
+            if (!isStarted && !endPlay)
             {
-                StartBlink();
+                blinkTimer += Time.deltaTime;
+                if (blinkTimer >= startDelay)
+                {
+                    StartBlink();
+                }
             }
 
             if (isStarted && blinkTimer >= blinkDuration + startDelay)

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// The player's actions script.
+public class PlayerActions : MonoBehaviour {
+
+    public bool driveCar;
+}
