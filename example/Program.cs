@@ -35,14 +35,14 @@ void Run(string[] w)
         case "axis": Input.axes[w[1]] = float.Parse(w[2], CultureInfo.InvariantCulture); break;
         case "call": Call(Find(w[1]), w[2], w[3..]); break;
         case "set": Set(Find(w[1]), w[2].Split('.'), w[3]); break;
-        case "show": Show(Find(w[1])); break;
+        case "show": Show(w[1]); break;
         default: Console.WriteLine("Unknown command: " + w[0]); break;
     }
 }
 
 GameObject Find(string name)
 {
-    return Scenes.Find(name) ?? throw new ArgumentException("No object named " + name);
+    return GameObject.Find(name) ?? throw new ArgumentException("No object named " + name);
 }
 
 // What a button wired to the method does: the object's method, or else its components' first.
@@ -58,7 +58,7 @@ void Call(GameObject obj, string name, string[] args)
         if (m.ReturnType != typeof(void)) Console.WriteLine("-> " + Fmt(result));
         return;
     }
-    throw new ArgumentException("No method " + name + " on " + obj.name);
+    throw new ArgumentException("No method " + name + " with " + args.Length + " argument(s) on " + obj.name);
 }
 
 // What the inspector or the host changes: a public field or property of a component.
@@ -74,20 +74,29 @@ void Set(GameObject obj, string[] member, string value)
     }
 }
 
-void Show(GameObject obj)
+// An object, or else an engine class such as Time or AudioListener, as the inspector shows it.
+void Show(string name)
 {
-    Console.WriteLine(obj.name + (obj.activeSelf ? " (active)" : " (inactive)") + " position " + obj.transform.position + " rotation " + obj.transform.localEulerAngles);
+    Type type = typeof(Engine).Assembly.GetType("UnityEngine." + name);
+    if (GameObject.Find(name) == null && type != null)
+    {
+        Console.WriteLine(name + ": " + Members(type, null));
+        return;
+    }
+    GameObject obj = Find(name);
+    Console.WriteLine(obj.name + (obj.activeSelf ? " (active)" : " (inactive)") + " parent " + Fmt(obj.transform.parent)
+        + " position " + obj.transform.position + " rotation " + obj.transform.localEulerAngles);
     foreach (Component c in obj.Components.Where(c => c is not Transform))
     {
-        Console.WriteLine("  " + c.GetType().Name + ": " + Members(c));
+        Console.WriteLine("  " + c.GetType().Name + ": " + Members(c.GetType(), c));
     }
 }
 
-string Members(object o)
+string Members(Type t, object o)
 {
-    Type t = o.GetType();
-    return string.Join(", ", t.GetFields().Where(f => !f.IsStatic && !hidden.Contains(f.DeclaringType)).Select(f => f.Name + "=" + Fmt(f.GetValue(o)))
-        .Concat(t.GetProperties().Where(p => !hidden.Contains(p.DeclaringType) && p.GetMethod.IsStatic == false).Select(p => p.Name + "=" + Fmt(p.GetValue(o)))));
+    BindingFlags flags = BindingFlags.Public | (o == null ? BindingFlags.Static : BindingFlags.Instance);
+    return string.Join(", ", t.GetFields(flags).Where(f => !hidden.Contains(f.DeclaringType)).Select(f => f.Name + "=" + Fmt(f.GetValue(o)))
+        .Concat(t.GetProperties(flags).Where(p => !hidden.Contains(p.DeclaringType)).Select(p => p.Name + "=" + Fmt(p.GetValue(o)))));
 }
 
 string Fmt(object v)
@@ -100,7 +109,7 @@ string Fmt(object v)
         string s => "\"" + s + "\"",
         float f => f.ToString("0.###", CultureInfo.InvariantCulture),
         IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Fmt)) + "]",
-        _ when v.GetType().IsClass => "{" + Members(v) + "}",
+        _ when v.GetType().IsClass => "{" + Members(v.GetType(), v) + "}",
         _ => v.ToString()
     };
 }

@@ -11,12 +11,6 @@ public static class Scenes
         else Debug.LogWarning("No scene named " + scene);
     }
 
-    // An object by its name, active or not.
-    public static GameObject Find(string name)
-    {
-        return Engine.objects.FirstOrDefault(o => o.name == name);
-    }
-
     static GameObject Obj(string name, GameObject parent = null, bool active = true)
     {
         GameObject obj = new GameObject(name);

@@ -24,7 +24,7 @@ public abstract class SceneTest
         for (int i = 0; i < n; i++) Engine.Frame();
     }
 
-    protected static GameObject Find(string name) => Scenes.Find(name);
+    protected static GameObject Find(string name) => GameObject.Find(name);
 
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
 

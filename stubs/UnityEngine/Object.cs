@@ -49,6 +49,9 @@ namespace UnityEngine
 
         public void SetActive(bool value) { active = value; }
 
+        // The first object of that name, active or not: the host looks up inactive ones too.
+        public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.name == name); }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
