@@ -17,17 +17,15 @@ namespace UnityEngine
         public Sprite sprite;
     }
 
-    public enum CollisionFlags { None = 0, Below = 4 }
+    public enum CollisionFlags { None }
 
     public class CharacterController : Component
     {
-        public CollisionFlags Move(Vector3 motion)
+        public void Move(Vector3 motion)
         {
             Vector3 p = transform.position + motion;
-            CollisionFlags flags = p.y < 0f ? CollisionFlags.Below : CollisionFlags.None;
             if (p.y < 0f) p.y = 0f;
             transform.position = p;
-            return flags;
         }
     }
 }
