@@ -144,11 +144,16 @@ public class AudioScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each postfix gets its own AudioSource child; a postfix that is already in use makes Add
-    /// throw.
+    /// Each postfix gets its own AudioSource child; a postfix that is already in use keeps its
+    /// loop playing, as the shared loop source does.
     /// </summary>
     void CreateLoopObject(AudioClip clip, string postfix)
     {
+        if (loopObjectsList.ContainsKey(postfix))
+        {
+            return;
+        }
+
         GameObject obj = new GameObject();
         obj.transform.parent = transform;
         obj.AddComponent<AudioSource>();

@@ -10,6 +10,9 @@ public class PlayerMove : MonoBehaviour {
     private CharacterController cc;
     private float hor;
     private float vert;
+    // What the on-screen buttons hold, added to the axes each Update.
+    private float buttonHor;
+    private float buttonVert;
     private Vector3 moveDirection = Vector3.zero;
     private Vector3 targetDirection;
     private CollisionFlags collisionFlags;
@@ -28,8 +31,8 @@ public class PlayerMove : MonoBehaviour {
         if (canMove)
         {
             // Input Setup.
-            hor = vp_Input.GetAxisRaw("Horizontal");
-            vert = vp_Input.GetAxisRaw("Vertical");
+            hor = vp_Input.GetAxisRaw("Horizontal") + buttonHor;
+            vert = vp_Input.GetAxisRaw("Vertical") + buttonVert;
             
             // Move the player.
             ApplyMovement();
@@ -39,11 +42,11 @@ public class PlayerMove : MonoBehaviour {
         }
     }
     
-    public void GoTop(){ vert = 1; }
-    public void GoBottom(){ vert = -1; }
-    public void GoLeft(){ hor = -1; }
-    public void GoRight(){ hor = 1; }
-    public void Stop(){ vert = hor = 0; }
+    public void GoTop(){ buttonVert = 1; }
+    public void GoBottom(){ buttonVert = -1; }
+    public void GoLeft(){ buttonHor = -1; }
+    public void GoRight(){ buttonHor = 1; }
+    public void Stop(){ buttonVert = buttonHor = 0; }
 
 
     void ApplyMovement()

@@ -32,6 +32,14 @@ public class PlayerTests : SceneTest
         Get<PlayerMove>("Player").PlayerRespawn();
         Frames(10);
         Assert.Equal(dead.x - 1f, player.position.x, 3);
+
+        Input.axes.Clear();
+        Get<PlayerMove>("Player").GoTop();
+        Frames(10);
+        Assert.Equal(dead.z + 1f, player.position.z, 3);
+        Get<PlayerMove>("Player").Stop();
+        Frames(10);
+        Assert.Equal(dead.z + 1f, player.position.z, 3);
     }
 
     [Fact]
