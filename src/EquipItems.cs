@@ -16,10 +16,6 @@ public class EquipItems : MonoBehaviour
 			InvEquipment equipment = GetComponent<InvEquipment>();
 			if (equipment == null) equipment = gameObject.AddComponent<InvEquipment>();
 
-			// Quality is drawn from 0 to 11, since the upper bound of Random.Range with ints is
-			// excluded.
-			int retValue = 12;
-
 			// IDs that are not found are logged and skipped; the others are still equipped.
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
 			{
@@ -29,7 +25,9 @@ public class EquipItems : MonoBehaviour
 				if (bi != null)
 				{
 					InvGameItem gi = new InvGameItem(itemID, bi);
-					gi.quality = (InvGameItem.Quality)Random.Range(0, retValue);
+					// Quality is drawn from 0 to 11, since the upper bound of Random.Range with ints
+					// is excluded.
+					gi.quality = (InvGameItem.Quality)Random.Range(0, 12);
 					gi.itemLevel = NGUITools.RandomRange(bi.minItemLevel, bi.maxItemLevel);
 					equipment.Equip(gi);
 				}
