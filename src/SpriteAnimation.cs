@@ -12,14 +12,14 @@ public class SpriteAnimation : MonoBehaviour
     protected float mDelta = 0f;
     protected int mIndex = 0;
     protected bool mActive = true;
-    protected List<Sprite> mSpriteNames = new List<Sprite>();
+    protected List<Sprite> mSpriteList = new List<Sprite>();
 
     public Sprite[] sprites;
     public int framesPerSecond = 30;
     public bool loop = true;
     private int frames = 0;
 
-    private bool mIsPressed;
+    private bool mIsPlaying;
 
     private Sprite[] oldSpriteList;
     private bool oneshotAnimation;
@@ -28,7 +28,7 @@ public class SpriteAnimation : MonoBehaviour
     /// <summary>
     /// frames is counted once here and is not updated when the list changes.
     /// </summary>
-    void Start(){ RebuildSpriteList(); frames = mSpriteNames.Count; }
+    void Start(){ RebuildSpriteList(); frames = mSpriteList.Count; }
     void Update(){ PerformAction(); }
 
 	public void RebuildSpriteList()
@@ -36,14 +36,14 @@ public class SpriteAnimation : MonoBehaviour
         if (mSprite == null) 
             mSprite = GetComponent<SpriteRenderer>();
 
-        mSpriteNames.Clear();
+        mSpriteList.Clear();
 
         if (mSprite != null && sprites.Length > 0)
         {
 
             foreach (var sprite in sprites)
             {
-                mSpriteNames.Add(sprite);
+                mSpriteList.Add(sprite);
             }
         }
     }
@@ -52,9 +52,9 @@ public class SpriteAnimation : MonoBehaviour
     {
         mIndex = 0;
 
-        if (mSprite != null && mSpriteNames.Count > 0)
+        if (mSprite != null && mSpriteList.Count > 0)
         {
-            mSprite.sprite = mSpriteNames[mIndex];
+            mSprite.sprite = mSpriteList[mIndex];
         }
     }
 
@@ -71,9 +71,9 @@ public class SpriteAnimation : MonoBehaviour
 
         Reset();
         gameObject.SetActive(true);
-        if (mIsPressed == false)
+        if (mIsPlaying == false)
         {
-            mIsPressed = true;
+            mIsPlaying = true;
         }
     }
 
@@ -84,9 +84,9 @@ public class SpriteAnimation : MonoBehaviour
             commonAnimation = false;
         }
 
-        if (mIsPressed == true)
+        if (mIsPlaying == true)
         {
-            mIsPressed = false;
+            mIsPlaying = false;
 
             Reset();
         }
@@ -94,9 +94,9 @@ public class SpriteAnimation : MonoBehaviour
 
     public void PerformAction()
     {
-        if (mIsPressed)
+        if (mIsPlaying)
         {
-            if (mSpriteNames.Count > 1 && framesPerSecond > 0f)
+            if (mSpriteList.Count > 1 && framesPerSecond > 0f)
             {
                 // Uses unscaled time, so the animation keeps going while Time.timeScale is 0.
                 mDelta += RealTime.deltaTime;
@@ -108,7 +108,7 @@ public class SpriteAnimation : MonoBehaviour
                     // s, so a delta of 0.05 leaves 0.0167.
                     mDelta = (rate > 0f) ? mDelta - rate : 0f;
 
-                    if (++mIndex >= mSpriteNames.Count)
+                    if (++mIndex >= mSpriteList.Count)
                     {
                         if (loop)
                         {
@@ -123,18 +123,18 @@ public class SpriteAnimation : MonoBehaviour
                         else
                         {
                             // Without loop, the last frame stays on screen.
-                            mIndex = mSpriteNames.Count - 1;
+                            mIndex = mSpriteList.Count - 1;
                         }
                     }
 
-                    mSprite.sprite = mSpriteNames[mIndex];
+                    mSprite.sprite = mSpriteList[mIndex];
                 }
             }
         }
 
         // When the animation has been stopped partway through a one-shot, the saved list is still
         // restored here.
-        if (!mIsPressed)
+        if (!mIsPlaying)
         {
             if (oneshotAnimation)
             {
@@ -150,7 +150,7 @@ public class SpriteAnimation : MonoBehaviour
         RebuildSpriteList();
 
         // Throws if newSpriteList is empty or no SpriteRenderer was found.
-        mSprite.sprite = mSpriteNames[0];
+        mSprite.sprite = mSpriteList[0];
     }
 
     public void SetOneshotSpriteList(Sprite[] newSpriteList)
@@ -185,7 +185,7 @@ public class SpriteAnimation : MonoBehaviour
 
     public bool IsAnimationEnd()
     {
-        if (mIndex == mSpriteNames.Count - 1)
+        if (mIndex == mSpriteList.Count - 1)
             return true;
         else
             return false;
