@@ -1,4 +1,4 @@
-// Jobs 9 and 10: sound effects and background music.
+// Sound effects and background music.
 public class AudioTests : SceneTest
 {
     static AudioClip Clip(string name) => new AudioClip { name = name };

@@ -1,4 +1,4 @@
-// Jobs 14 to 21: blinker, toast, link, items, lifetime, visibility, best score and ads, skins.
+// The blinker, toast, link, items, lifetime, visibility, best score and ads, skins.
 public class EffectTests : SceneTest
 {
     [Fact]

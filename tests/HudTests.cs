@@ -1,4 +1,4 @@
-// Jobs 7 and 8: the HUD, and the death screen with the respawn.
+// The HUD, and the death screen with the respawn.
 public class HudTests : SceneTest
 {
     [Fact]

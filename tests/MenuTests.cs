@@ -1,4 +1,4 @@
-// Jobs 1 to 6: the menus, sound setting, quit and the settings panel.
+// The menus, sound setting, quit and the settings panel.
 public class MenuTests : SceneTest
 {
     [Fact]

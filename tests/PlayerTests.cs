@@ -1,4 +1,4 @@
-// Jobs 11, 12, 13 and 22: the player's movement, the camera, sprite animation and shadows.
+// The player's movement, the camera, sprite animation and shadows.
 public class PlayerTests : SceneTest
 {
     [Fact]
